@@ -1,0 +1,98 @@
+using System;
+using System.Windows.Forms;
+using AccessUtils;
+
+namespace ZkNewDeviceConnectorForm {
+  public partial class ZkNewDeviceConnectorFormObj : Form {
+    private ZkNewDeviceConnectorForm _ZkRfidConnector;
+
+    public Axzkemkeeper.AxCZKEM ZkRfidBioDevice {
+      get { return _zkRfidDevice; }
+    }
+
+    public ZkNewDeviceConnectorFormObj(ZkNewDeviceConnectorForm zrRfidConnectorRef) {
+      _ZkRfidConnector = zrRfidConnectorRef;
+      InitializeComponent();
+    }
+
+    public void SetTimerInterval(int interval) {
+      this.timerZkRfidDevice.Interval = interval;
+    }
+
+    public void EnableTimer() {
+      this.timerZkRfidDevice.Enabled = true;
+    }
+
+    public void DisableTimer() {
+      this.timerZkRfidDevice.Enabled = false;
+    }
+
+    private void timerZkRfidDevice_Tick(object sender, EventArgs e) {
+
+    }
+
+    private void _zkRfidBioDevice_OnAlarm(object sender, Axzkemkeeper._IZKEMEvents_OnAlarmEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnAlarm(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnAttTransaction(object sender, Axzkemkeeper._IZKEMEvents_OnAttTransactionEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnAttTransaction(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnConnected(object sender, EventArgs e) {
+      this._ZkRfidConnector.CtrlBioComm_OnConnected(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnDeleteTemplate(object sender, Axzkemkeeper._IZKEMEvents_OnDeleteTemplateEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnDeleteTemplate(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnDisConnected(object sender, EventArgs e) {
+      this._ZkRfidConnector.CtrlBioComm_OnDisConnected(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnDoor(object sender, Axzkemkeeper._IZKEMEvents_OnDoorEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnDoor(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnEMData(object sender, Axzkemkeeper._IZKEMEvents_OnEMDataEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnEMData(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnEmptyCard(object sender, Axzkemkeeper._IZKEMEvents_OnEmptyCardEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnEmptyCard(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnEnrollFinger(object sender, Axzkemkeeper._IZKEMEvents_OnEnrollFingerEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnEnrollFinger(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnFinger(object sender, EventArgs e) {
+      this._ZkRfidConnector.CtrlBioComm_OnFinger(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnFingerFeature(object sender, Axzkemkeeper._IZKEMEvents_OnFingerFeatureEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnFingerFeature(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnHIDNum(object sender, Axzkemkeeper._IZKEMEvents_OnHIDNumEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnHIDNum(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnKeyPress(object sender, Axzkemkeeper._IZKEMEvents_OnKeyPressEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnKeyPress(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnNewUser(object sender, Axzkemkeeper._IZKEMEvents_OnNewUserEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnNewUser(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnVerify(object sender, Axzkemkeeper._IZKEMEvents_OnVerifyEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnVerify(sender, e);
+    }
+
+    private void _zkRfidBioDevice_OnWriteCard(object sender, Axzkemkeeper._IZKEMEvents_OnWriteCardEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnWriteCard(sender, e);
+    }
+  }
+}
