@@ -70,6 +70,12 @@ namespace ZkNewDeviceConnectorForm
             if (!isAdms) //controle ainda nao sera protegido pelo licencicamento apenas configurando modo administrador
 	        {
 	            axCZKEM1 = new CZKEM();
+	            axCZKEM1.OnVerify += axCZKEM1_OnVerify;
+	            axCZKEM1.OnAttTransaction += axCZKEM1_OnAttTransaction;
+	            axCZKEM1.OnAttTransactionEx += axCZKEM1_OnAttTransactionEx;
+	            axCZKEM1.OnFingerFeature += axCZKEM1_OnFingerFeature;
+	            axCZKEM1.OnEnrollFinger += axCZKEM1_OnEnrollFinger;
+	            axCZKEM1.OnHIDNum += axCZKEM1_OnHIDNum;
 	        }
 
             _isReleasingMoviments = false;
@@ -738,7 +744,7 @@ namespace ZkNewDeviceConnectorForm
                     string sEnrollData = string.Empty;
                     int iPrivilege = -1;
 
-                    for (int i = 0; i < 9; ++i)
+                    for (int i = 0; i < 10; ++i)
 					{
                         if (axCZKEM1.GetUserTmpStr(_machineNumber, dwEnrollNumber, i, ref sEnrollData, ref iPrivilege))
 						{
@@ -1311,6 +1317,44 @@ namespace ZkNewDeviceConnectorForm
                 ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now,
                     _lastErrorString));
                 return false;
+            }
+        }
+
+        /// <inheritdoc />
+        public override bool ConnectEthernet()
+        {
+            try
+            {
+                if (!ConnectEthernetWithoutRelease())
+                {
+                    throw new Exception();
+                }
+
+                axCZKEM1.RegEvent(_machineNumber, 65535);
+                return true;
+            }
+            catch
+            {
+                _lastError = LastError.ErrorConnecting;
+                _lastErrorString = GetStringFromLastError();
+                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString));
+                return false;
+            }
+        }
+
+        /// <inheritdoc />
+        public override void Disconnect()
+        {
+            try
+            {
+                axCZKEM1.Disconnect();
+                _connected = false;
+            }
+            catch
+            {
+                _lastError = LastError.ErrorDisconnecting;
+                _lastErrorString = GetStringFromLastError();
+                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString));
             }
         }
 

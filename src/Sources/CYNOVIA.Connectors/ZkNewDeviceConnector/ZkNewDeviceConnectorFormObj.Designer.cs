@@ -49,6 +49,7 @@ namespace ZkNewDeviceConnectorForm {
       this._zkRfidDevice.OnKeyPress += new Axzkemkeeper._IZKEMEvents_OnKeyPressEventHandler(this._zkRfidBioDevice_OnKeyPress);
       this._zkRfidDevice.OnNewUser += new Axzkemkeeper._IZKEMEvents_OnNewUserEventHandler(this._zkRfidBioDevice_OnNewUser);
       this._zkRfidDevice.OnAttTransaction += new Axzkemkeeper._IZKEMEvents_OnAttTransactionEventHandler(this._zkRfidBioDevice_OnAttTransaction);
+      this._zkRfidDevice.OnAttTransactionEx += new Axzkemkeeper._IZKEMEvents_OnAttTransactionExEventHandler(this._zkRfidBioDevice_OnAttTransactionEx);
       this._zkRfidDevice.OnAlarm += new Axzkemkeeper._IZKEMEvents_OnAlarmEventHandler(this._zkRfidBioDevice_OnAlarm);
       this._zkRfidDevice.OnConnected += new System.EventHandler(this._zkRfidBioDevice_OnConnected);
       this._zkRfidDevice.OnDisConnected += new System.EventHandler(this._zkRfidBioDevice_OnDisConnected);

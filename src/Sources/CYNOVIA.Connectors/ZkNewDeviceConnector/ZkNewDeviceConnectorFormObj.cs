@@ -39,6 +39,10 @@ namespace ZkNewDeviceConnectorForm {
       this._ZkRfidConnector.CtrlBioComm_OnAttTransaction(sender, e);
     }
 
+    private void _zkRfidBioDevice_OnAttTransactionEx(object sender, Axzkemkeeper._IZKEMEvents_OnAttTransactionExEvent e) {
+      this._ZkRfidConnector.CtrlBioComm_OnAttTransactionEx(sender, e);
+    }
+
     private void _zkRfidBioDevice_OnConnected(object sender, EventArgs e) {
       this._ZkRfidConnector.CtrlBioComm_OnConnected(sender, e);
     }
