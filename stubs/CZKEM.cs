@@ -3,6 +3,7 @@
 // ActiveX stand-in call. Not ZKTeco's code.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace zkemkeeper
@@ -262,6 +263,14 @@ namespace zkemkeeper
             return Do(t => t.Log.Clear());
         }
 
+        /// <summary>Removes the records from startTime to endTime, both "yyyy-MM-dd HH:mm:ss".</summary>
+        public bool DeleteAttlogBetweenTheDate(int machineNumber, string startTime, string endTime)
+        {
+            DateTime start = DateTime.ParseExact(startTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            DateTime end = DateTime.ParseExact(endTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return Do(t => t.Log.RemoveAll(r => r.Time >= start && r.Time <= end));
+        }
+
         public bool ClearKeeperData(int machineNumber)
         {
             return Do(t =>
@@ -271,7 +280,7 @@ namespace zkemkeeper
             });
         }
 
-        /// <summary>The card that the next SetUserInfo gives its user.</summary>
+        /// <summary>The card that SetUserInfo gives its users until another is set ("0": none).</summary>
         public bool SetStrCardNumber(string cardNumber)
         {
             return Do(t => _pendingCard = cardNumber);
@@ -295,8 +304,7 @@ namespace zkemkeeper
                 user.Enabled = enabled;
                 if (_pendingCard != null)
                 {
-                    user.Card = _pendingCard;
-                    _pendingCard = null;
+                    user.Card = _pendingCard == "0" ? string.Empty : _pendingCard;
                 }
             });
         }

@@ -39,10 +39,11 @@ namespace ZkNewDeviceConnector.Tests
             Assert.Empty(notVerified);
             Terminal.PlaceFinger("TEMPLATE-UNKNOWN", 40);
             Terminal.ShowCard(4455667);
+            Terminal.ShowCard(unchecked((int)3000000000u));
 
             Assert.Single(notVerified);
             Assert.Equal(new[] { 90, 40 }, fingers.ConvertAll(e => e.Score));
-            Assert.Equal(4455667u, Assert.Single(cards).CardNumber);
+            Assert.Equal(new[] { 4455667u, 3000000000u }, cards.ConvertAll(e => e.CardNumber));
         }
 
         [Theory]
@@ -79,8 +80,10 @@ namespace ZkNewDeviceConnector.Tests
         {
             var connected = new List<string>();
             var disconnected = new List<string>();
+            var cards = new List<uint>();
             Connector.ConnectedDevice += (sender, idDevice) => connected.Add(idDevice);
             Connector.DisconnectedDevice += (sender, idDevice) => disconnected.Add(idDevice);
+            Connector.RFIDCardVerify += (sender, e) => cards.Add(e.CardNumber);
             Terminal.CommPassword = 0;
 
             using (var form = new ZkNewDeviceConnectorFormObj(Connector))
@@ -88,12 +91,14 @@ namespace ZkNewDeviceConnector.Tests
                 Assert.True(form.ZkRfidBioDevice.Connect_Net("127.0.0.1", Port));
                 Assert.True(form.ZkRfidBioDevice.RegEvent(1, 65535));
                 Terminal.Punch(9, 1, 0, 3);
+                Terminal.ShowCard(unchecked((int)3000000000u));
                 form.ZkRfidBioDevice.Disconnect();
             }
 
             Assert.Equal(new[] { "7" }, connected);
             Assert.Equal("3", Assert.Single(Punches).WorkCode);
             Assert.Equal(new[] { "7" }, disconnected);
+            Assert.Equal(3000000000u, Assert.Single(cards));
         }
     }
 }

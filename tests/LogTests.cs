@@ -29,6 +29,8 @@ namespace ZkNewDeviceConnector.Tests
 
             Assert.True(Connector.ClearAdministrators());
             Assert.Equal(0, Connector.GetDeviceStatus(1));
+            Assert.True(Connector.ClearLog(true, new DateTime(2026, 12, 11, 18, 0, 0), new DateTime(2026, 12, 11, 18, 0, 10)));
+            Assert.Equal(new[] { 1 }, Terminal.Log.Select(r => r.EnrollNumber));
             Assert.True(Connector.ClearLog(false, DateTime.Now, DateTime.Now));
             Assert.Empty(Connector.GetGeneralLogData(false, DateTime.Now, DateTime.Now).Rows);
             Terminal.Punch(1, 1, 0, 0);

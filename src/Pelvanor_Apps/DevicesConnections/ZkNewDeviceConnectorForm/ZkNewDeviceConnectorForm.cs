@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -257,7 +258,7 @@ namespace ZkNewDeviceConnectorForm
         /// </remarks>
 		private void axCZKEM1_OnHIDNum(int iCardNumber)
 		{
-			RFIDCardVerify(this, new RFIDCardVerifyEventArgs(_idDevice, _name, _ip, Convert.ToUInt32(iCardNumber)));
+			RFIDCardVerify(this, new RFIDCardVerifyEventArgs(_idDevice, _name, _ip, unchecked((uint)iCardNumber)));
 		}
 
         /// <summary>
@@ -427,7 +428,7 @@ namespace ZkNewDeviceConnectorForm
         ///<inheritdoc />
 	    public void CtrlBioComm_OnHIDNum(object sender, _IZKEMEvents_OnHIDNumEvent e)
 		{
-            RFIDCardVerify(this, new RFIDCardVerifyEventArgs(_idDevice, _name, _ip,Convert.ToUInt32(e.cardNumber)));
+            RFIDCardVerify(this, new RFIDCardVerifyEventArgs(_idDevice, _name, _ip,unchecked((uint)e.cardNumber)));
 		}
 
         ///<inheritdoc />
@@ -577,7 +578,9 @@ namespace ZkNewDeviceConnectorForm
 		{
 			try
 			{
-                return axCZKEM1.ClearGLog(_machineNumber);
+                return byPeriod
+                    ? axCZKEM1.DeleteAttlogBetweenTheDate(_machineNumber, startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
+                    : axCZKEM1.ClearGLog(_machineNumber);
 			}
 			catch
 			{
@@ -1308,7 +1311,9 @@ namespace ZkNewDeviceConnectorForm
                 if(RFIDCardnumber != "0" && RFIDCardnumber != string.Empty)
                     axCZKEM1.SetStrCardNumber(RFIDCardnumber);
 
-                return axCZKEM1.SetUserInfo(_machineNumber, dwEnrollNumber, name, password, privilege, enabled);
+                bool result = axCZKEM1.SetUserInfo(_machineNumber, dwEnrollNumber, name, password, privilege, enabled);
+                axCZKEM1.SetStrCardNumber("0");
+                return result;
             }
             catch
             {
