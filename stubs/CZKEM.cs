@@ -14,7 +14,7 @@ namespace zkemkeeper
         private Terminal _terminal;
         private int _commPassword;
         private int _lastError = 1;
-        private string _pendingCard;
+        private string _cardBuffer;
         private TerminalUser _userReadLast;
         private Queue<KeyValuePair<int, TerminalUser>> _users = new Queue<KeyValuePair<int, TerminalUser>>();
         private Queue<AttendanceRecord> _records = new Queue<AttendanceRecord>();
@@ -283,7 +283,7 @@ namespace zkemkeeper
         /// <summary>The card that SetUserInfo gives its users until another is set ("0": none).</summary>
         public bool SetStrCardNumber(string cardNumber)
         {
-            return Do(t => _pendingCard = cardNumber);
+            return Do(t => _cardBuffer = cardNumber);
         }
 
         /// <summary>The card of the user read last.</summary>
@@ -302,9 +302,9 @@ namespace zkemkeeper
                 user.Password = password;
                 user.Privilege = privilege;
                 user.Enabled = enabled;
-                if (_pendingCard != null)
+                if (_cardBuffer != null)
                 {
-                    user.Card = _pendingCard == "0" ? string.Empty : _pendingCard;
+                    user.Card = _cardBuffer == "0" ? string.Empty : _cardBuffer;
                 }
             });
         }
