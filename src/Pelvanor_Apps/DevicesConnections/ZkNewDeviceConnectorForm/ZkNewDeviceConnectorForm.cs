@@ -732,7 +732,6 @@ namespace ZkNewDeviceConnectorForm
 			{
                 DataTable dtUsers = AccessUtils.AccessUtils.GenerateUserInformationTable(); 
 
-                int dwTMachineNumber = -1;                
 				string dwName = string.Empty;                
 				string dwPassword = string.Empty;                
 				int dwPrivilege = -1;                
@@ -1165,7 +1164,6 @@ namespace ZkNewDeviceConnectorForm
 
             try
             {
-                string acGroups = GetZKListFormatedString(timeZoneList);
                 axCZKEM1.SetUserTZStr(_machineNumber, enrollNumber, GetZKListFormatedString(timeZoneList));
             }
             catch
@@ -1370,7 +1368,6 @@ namespace ZkNewDeviceConnectorForm
         private bool ConnectEthernetWithoutRelease()
         {
             bool retorno = false;
-            int idError = -1000000;
 
             try
             {
