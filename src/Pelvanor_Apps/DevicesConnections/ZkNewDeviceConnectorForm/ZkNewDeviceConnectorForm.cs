@@ -195,14 +195,14 @@ namespace ZkNewDeviceConnectorForm
         /// <summary>
         /// Trata o evento do leitor ao cadastrar uma digital 
         /// </summary>
-        /// <param name="sEnrollNumber">Número da digital</param>
+        /// <param name="iEnrollNumber">Id do colaborador</param>
         /// <param name="iFingerIndex"></param>
         /// <param name="iActionResult">Resultado da ação</param>
         /// <param name="iTemplateLength">Tamanho do template da digital</param>
         /// <remarks>
         /// Produz o evento <see cref="DeviceConnections.DeviceConnection.EnrollFingerDevice"/>
         /// </remarks>
-		private void axCZKEM1_OnEnrollFinger(int sEnrollNumber, int iFingerIndex, int iActionResult, int iTemplateLength)
+		private void axCZKEM1_OnEnrollFinger(int iEnrollNumber, int iFingerIndex, int iActionResult, int iTemplateLength)
 		{
 			string msgResultado = string.Empty;
 
@@ -228,7 +228,7 @@ namespace ZkNewDeviceConnectorForm
 					break;
 			}			
 
-			EnrollFingerDevice(this, new EnrollFingerEventArgs(_idDevice, _name, _ip, Convert.ToInt32(sEnrollNumber), iFingerIndex, iTemplateLength, 
+			EnrollFingerDevice(this, new EnrollFingerEventArgs(_idDevice, _name, _ip, iEnrollNumber, iFingerIndex, iTemplateLength, 
                       msgResultado, DateTime.Now, iActionResult, string.Empty));
 		}
 
@@ -616,7 +616,7 @@ namespace ZkNewDeviceConnectorForm
 
 			    if ((timeZoneGMT <= 12) && (timeZoneGMT >= -12))
 			    {
-			        kspDate = kspDate.AddHours((double) timeZoneGMT);
+			        kspDate = kspDate.AddHours(timeZoneGMT);
 			    }
 
 			    if (ValueAddInSummerTime != 0 && TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now))
