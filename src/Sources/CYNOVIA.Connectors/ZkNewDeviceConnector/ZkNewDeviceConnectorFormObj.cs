@@ -4,14 +4,14 @@ using AccessUtils;
 
 namespace ZkNewDeviceConnectorForm {
   public partial class ZkNewDeviceConnectorFormObj : Form {
-    private ZkNewDeviceConnectorForm _ZkRfidConnector;
+    private ZkNewDeviceConnectorForm _zkNewDeviceConnector;
 
     public Axzkemkeeper.AxCZKEM ZkRfidBioDevice {
       get { return _zkRfidDevice; }
     }
 
-    public ZkNewDeviceConnectorFormObj(ZkNewDeviceConnectorForm zrRfidConnectorRef) {
-      _ZkRfidConnector = zrRfidConnectorRef;
+    public ZkNewDeviceConnectorFormObj(ZkNewDeviceConnectorForm zkNewDeviceConnector) {
+      _zkNewDeviceConnector = zkNewDeviceConnector;
       InitializeComponent();
     }
 
@@ -32,71 +32,71 @@ namespace ZkNewDeviceConnectorForm {
     }
 
     private void _zkRfidBioDevice_OnAlarm(object sender, Axzkemkeeper._IZKEMEvents_OnAlarmEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnAlarm(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnAlarm(sender, e);
     }
 
     private void _zkRfidBioDevice_OnAttTransaction(object sender, Axzkemkeeper._IZKEMEvents_OnAttTransactionEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnAttTransaction(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnAttTransaction(sender, e);
     }
 
     private void _zkRfidBioDevice_OnAttTransactionEx(object sender, Axzkemkeeper._IZKEMEvents_OnAttTransactionExEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnAttTransactionEx(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnAttTransactionEx(sender, e);
     }
 
     private void _zkRfidBioDevice_OnConnected(object sender, EventArgs e) {
-      this._ZkRfidConnector.CtrlBioComm_OnConnected(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnConnected(sender, e);
     }
 
     private void _zkRfidBioDevice_OnDeleteTemplate(object sender, Axzkemkeeper._IZKEMEvents_OnDeleteTemplateEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnDeleteTemplate(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnDeleteTemplate(sender, e);
     }
 
     private void _zkRfidBioDevice_OnDisConnected(object sender, EventArgs e) {
-      this._ZkRfidConnector.CtrlBioComm_OnDisConnected(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnDisConnected(sender, e);
     }
 
     private void _zkRfidBioDevice_OnDoor(object sender, Axzkemkeeper._IZKEMEvents_OnDoorEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnDoor(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnDoor(sender, e);
     }
 
     private void _zkRfidBioDevice_OnEMData(object sender, Axzkemkeeper._IZKEMEvents_OnEMDataEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnEMData(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnEMData(sender, e);
     }
 
     private void _zkRfidBioDevice_OnEmptyCard(object sender, Axzkemkeeper._IZKEMEvents_OnEmptyCardEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnEmptyCard(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnEmptyCard(sender, e);
     }
 
     private void _zkRfidBioDevice_OnEnrollFinger(object sender, Axzkemkeeper._IZKEMEvents_OnEnrollFingerEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnEnrollFinger(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnEnrollFinger(sender, e);
     }
 
     private void _zkRfidBioDevice_OnFinger(object sender, EventArgs e) {
-      this._ZkRfidConnector.CtrlBioComm_OnFinger(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnFinger(sender, e);
     }
 
     private void _zkRfidBioDevice_OnFingerFeature(object sender, Axzkemkeeper._IZKEMEvents_OnFingerFeatureEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnFingerFeature(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnFingerFeature(sender, e);
     }
 
     private void _zkRfidBioDevice_OnHIDNum(object sender, Axzkemkeeper._IZKEMEvents_OnHIDNumEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnHIDNum(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnHIDNum(sender, e);
     }
 
     private void _zkRfidBioDevice_OnKeyPress(object sender, Axzkemkeeper._IZKEMEvents_OnKeyPressEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnKeyPress(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnKeyPress(sender, e);
     }
 
     private void _zkRfidBioDevice_OnNewUser(object sender, Axzkemkeeper._IZKEMEvents_OnNewUserEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnNewUser(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnNewUser(sender, e);
     }
 
     private void _zkRfidBioDevice_OnVerify(object sender, Axzkemkeeper._IZKEMEvents_OnVerifyEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnVerify(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnVerify(sender, e);
     }
 
     private void _zkRfidBioDevice_OnWriteCard(object sender, Axzkemkeeper._IZKEMEvents_OnWriteCardEvent e) {
-      this._ZkRfidConnector.CtrlBioComm_OnWriteCard(sender, e);
+      this._zkNewDeviceConnector.CtrlBioComm_OnWriteCard(sender, e);
     }
   }
 }
